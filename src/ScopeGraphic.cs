@@ -577,15 +577,13 @@ namespace SelviVan
                     else
                         ArrayP.Add(p3);
                     float tempV = arr[((i + StartIndex) & DatCntRoundConst)];
-                    // Because of "else if", a sample that sets a new maximum is never checked
-                    // against the minimum in the same step.
                     if (PeakPara[CH_Num].Max < tempV)
                     {
                         PeakPara[CH_Num].Max = tempV;
                         PeakPara[CH_Num].Max_Coord_X = (float)x2;
                         PeakPara[CH_Num].Max_Coord_Y = (float)y2;
                     }
-                    else if (PeakPara[CH_Num].Min > tempV)
+                    if (PeakPara[CH_Num].Min > tempV)
                     {
                         PeakPara[CH_Num].Min = tempV;
                         PeakPara[CH_Num].Min_Coord_X = (float)x2;
@@ -656,7 +654,7 @@ namespace SelviVan
                         PeakPara[CH_Num].Max_Coord_X = (float)x2;
                         PeakPara[CH_Num].Max_Coord_Y = (float)y2;
                     }
-                    else if (PeakPara[CH_Num].Min > tempV)
+                    if (PeakPara[CH_Num].Min > tempV)
                     {
                         PeakPara[CH_Num].Min = tempV;
                         PeakPara[CH_Num].Min_Coord_X = (float)x2;
@@ -691,7 +689,7 @@ namespace SelviVan
                         PeakPara[CH_Num].Max_Coord_X = (float)x1;
                         PeakPara[CH_Num].Max_Coord_Y = (float)y1;
                     }
-                    else if (PeakPara[CH_Num].Min > tempV)
+                    if (PeakPara[CH_Num].Min > tempV)
                     {
                         PeakPara[CH_Num].Min = tempV;
                         PeakPara[CH_Num].Min_Coord_X = (float)x1;
@@ -713,7 +711,7 @@ namespace SelviVan
                     PeakPara[CH_Num].Max_Coord_X = (float)x2;
                     PeakPara[CH_Num].Max_Coord_Y = (float)y2;
                 }
-                else if (PeakPara[CH_Num].Min > tempV2)
+                if (PeakPara[CH_Num].Min > tempV2)
                 {
                     PeakPara[CH_Num].Min = tempV2;
                     PeakPara[CH_Num].Min_Coord_X = (float)x2;
@@ -781,7 +779,7 @@ namespace SelviVan
                                 PeakPara[CH_Num].Max_Coord_X = (float)x1;
                                 PeakPara[CH_Num].Max_Coord_Y = (float)y1;
                             }
-                            else if (PeakPara[CH_Num].Min > min)
+                            if (PeakPara[CH_Num].Min > min)
                             {
                                 PeakPara[CH_Num].Min = min;
                                 PeakPara[CH_Num].Min_Coord_X = (float)x2;
@@ -1624,7 +1622,7 @@ namespace SelviVan
                         PeakPara[CH_Num].Max_Coord_X = (float)x2;
                         PeakPara[CH_Num].Max_Coord_Y = (float)y2;
                     }
-                    else if (PeakPara[CH_Num].Min > tempV)
+                    if (PeakPara[CH_Num].Min > tempV)
                     {
                         PeakPara[CH_Num].Min = tempV;
                         PeakPara[CH_Num].Min_Coord_X = (float)x2;
@@ -1701,7 +1699,7 @@ namespace SelviVan
                         PeakPara[CH_Num].Max_Coord_X = (float)x2;
                         PeakPara[CH_Num].Max_Coord_Y = (float)y2;
                     }
-                    else if (PeakPara[CH_Num].Min > tempV)
+                    if (PeakPara[CH_Num].Min > tempV)
                     {
                         PeakPara[CH_Num].Min = tempV;
                         PeakPara[CH_Num].Min_Coord_X = (float)x2;
@@ -1738,7 +1736,7 @@ namespace SelviVan
                         PeakPara[CH_Num].Max_Coord_X = (float)x1;
                         PeakPara[CH_Num].Max_Coord_Y = (float)y1;
                     }
-                    else if (PeakPara[CH_Num].Min > tempV)
+                    if (PeakPara[CH_Num].Min > tempV)
                     {
                         PeakPara[CH_Num].Min = tempV;
                         PeakPara[CH_Num].Min_Coord_X = (float)x1;
@@ -1763,7 +1761,7 @@ namespace SelviVan
                     PeakPara[CH_Num].Max_Coord_X = (float)x2;
                     PeakPara[CH_Num].Max_Coord_Y = (float)y2;
                 }
-                else if (PeakPara[CH_Num].Min > tempV2)
+                if (PeakPara[CH_Num].Min > tempV2)
                 {
                     PeakPara[CH_Num].Min = tempV2;
                     PeakPara[CH_Num].Min_Coord_X = (float)x2;
@@ -1831,7 +1829,7 @@ namespace SelviVan
                                 PeakPara[CH_Num].Max_Coord_X = (float)x1;
                                 PeakPara[CH_Num].Max_Coord_Y = (float)y1;
                             }
-                            else if (PeakPara[CH_Num].Min > min)
+                            if (PeakPara[CH_Num].Min > min)
                             {
                                 PeakPara[CH_Num].Min = min;
                                 PeakPara[CH_Num].Min_Coord_X = (float)x2;
