@@ -11,6 +11,7 @@ namespace SelviVan.Tests
     {
         public const int OriginX = 60;          // left margin that ScopeInit gives the scope frame
         public const int OriginY = 40 + 300;    // top margin + half of the 600 px high frame
+        public static readonly Rectangle Frame = new Rectangle(100, 45, 750, 590);  // inside the frame, right of the labels
 
         public static ScopeVisioPanel NewPanel()
         {
@@ -32,6 +33,17 @@ namespace SelviVan.Tests
         public static MouseEventArgs At(int x, int y)
         {
             return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+        }
+
+        // Pixels of exactly this colour inside the area (the drawing is not anti-aliased).
+        public static int Count(Bitmap bmp, Rectangle area, Color colour)
+        {
+            int n = 0;
+            for (int x = area.Left; x < area.Right; x++)
+                for (int y = area.Top; y < area.Bottom; y++)
+                    if (bmp.GetPixel(x, y).ToArgb() == colour.ToArgb())
+                        n++;
+            return n;
         }
 
         public static Bitmap Paint(ScopeVisioPanel panel)

@@ -1,3 +1,4 @@
+using System.Drawing;
 using Xunit;
 
 namespace SelviVan.Tests
@@ -19,6 +20,32 @@ namespace SelviVan.Tests
             int ch3 = Def.ConstTestTable[501 % Def.ConstTestTable.Length];
             Assert.Equal(ch3, panel.Get_IndexData(2));
             Assert.Equal(ch3 - 3500, panel.Get_IndexData(3));
+
+            // Left of the oldest sample there is no data.
+            panel.scopeVisioPlane_MouseMove(panel, ScopeTestHelper.At(ScopeTestHelper.OriginX + 100, 100), 0);
+            Assert.Equal(-1, panel.Get_Index());
+        }
+
+        [Fact]
+        public void RePaint_DrawsCh1Trace_AndWaveDataClearLeavesNone()
+        {
+            var panel = ScopeTestHelper.NewPanel();
+            ScopeTestHelper.Feed(panel, 6000, i => 3000, i => 0);
+            Color yellow = panel.Get_CH_Color(0);
+
+            // 3000 counts at 1000 a division of 75 px: 225 px above the zero line.
+            using (var bmp = ScopeTestHelper.Paint(panel))
+            {
+                Assert.Equal(yellow.ToArgb(), bmp.GetPixel(400, ScopeTestHelper.OriginY - 225).ToArgb());
+            }
+
+            panel.WaveDataClear();
+            using (var bmp = ScopeTestHelper.Paint(panel))
+            {
+                Assert.Equal(0, ScopeTestHelper.Count(bmp, ScopeTestHelper.Frame, yellow));
+            }
+            panel.scopeVisioPlane_MouseMove(panel, ScopeTestHelper.At(ScopeTestHelper.OriginX + 400, 100), 0);
+            Assert.Equal(-1, panel.Get_Index());
         }
     }
 }
