@@ -9,7 +9,6 @@ namespace SelviVan
         [STAThread]
         static void Main()
         {
-            Application.EnableVisualStyles();
             Form MainForm = new Form();
             MainForm.Text = "SelviVan Scope";
             MainForm.ClientSize = new Size(890, 660);
