@@ -210,14 +210,14 @@ namespace SelviVan
             float ScaleStepH = CoordSlength.Y / (ScaleLine.LineScaleCount);
             for (int i = 0; i < ScaleLine.LineScaleCount; i++)
             {
-                ScaleLine.Line[i].Left_P = ConvertPoint(CoordOriginPoint, 0, i*ScaleStepH * CoordSlength.Y);
-                ScaleLine.Line[i].Left_P = ConvertPoint(CoordOriginPoint, CoordSlength.X, i * ScaleStepH * CoordSlength.Y);
+                ScaleLine.Line[i].Left_P = ConvertPoint(CoordStartPoint, 0, i * ScaleStepH);
+                ScaleLine.Line[i].Right_P = ConvertPoint(CoordStartPoint, CoordSlength.X, i * ScaleStepH);
             }
             float ScaleStepV = CoordSlength.X / (ScaleLine.VerticalScaleCount);
             for (int i = 0; i < ScaleLine.VerticalScaleCount; i++)
             {
-                ScaleLine.Vertical[i].Up_P = ConvertPoint(CoordOriginPoint, i * ScaleStepV * (CoordOriginPoint.X), CoordSlength.Y);
-                ScaleLine.Vertical[i].Dn_P = ConvertPoint(CoordOriginPoint, i * ScaleStepV * (CoordOriginPoint.X), 0);
+                ScaleLine.Vertical[i].Up_P = ConvertPoint(CoordStartPoint, i * ScaleStepV, CoordSlength.Y);
+                ScaleLine.Vertical[i].Dn_P = ConvertPoint(CoordStartPoint, i * ScaleStepV, 0);
             }
 
             for(int i=0;i<16;i++)

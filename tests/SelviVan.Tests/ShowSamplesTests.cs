@@ -47,5 +47,19 @@ namespace SelviVan.Tests
             panel.scopeVisioPlane_MouseMove(panel, ScopeTestHelper.At(ScopeTestHelper.OriginX + 400, 100), 0);
             Assert.Equal(-1, panel.Get_Index());
         }
+
+        [Fact]
+        public void GridLines_FromScopeDataInit_LieOnTheFrame()
+        {
+            var scope = new ScopeGraphic();
+            scope.CoordParaInit(new Rectangle(0, 0, 890, 660), 60, 30, 40, 20, 0.5f);
+            scope.ScopeDataInit(1 << 24, 8, 10);
+
+            // Frame x 60..860, y 40..640; divisions 75 px high and 80 px wide.
+            Assert.Equal(new PointF(60, 565), scope.Get_LineScalePointF(1).Left_P);
+            Assert.Equal(new PointF(860, 565), scope.Get_LineScalePointF(1).Right_P);
+            Assert.Equal(new PointF(140, 40), scope.Get_VerticalScalePointF(1).Up_P);
+            Assert.Equal(new PointF(140, 640), scope.Get_VerticalScalePointF(1).Dn_P);
+        }
     }
 }
