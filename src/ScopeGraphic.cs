@@ -1027,21 +1027,24 @@ namespace SelviVan
                     BitEndX = StartP.X + (float)((StartIndex_temp)) * DrawStepX_Value;
                     for (int n = 0; n < 16; n++)//首点
                     {
-                        p3[n] = new PointF();
-                        TempV = ((NowV & DispBitPara[CH_Num].FalgBitNum[n]) == 0 ? 0 : 1);
-                        MaxV[n] = TempV;
-                        p3[n].X = BitEndX;
-                        p3[n].Y = TempV * DisplayBit_DrawStepY + DisplayBit_OffsetY[(n)];
-                        ArrayP[(n)].Add(p3[n]);
-                        p3[n].X = BitEndX;
-                        p3[n].Y = TempV * DisplayBit_DrawStepY + DisplayBit_OffsetY[(n)];
-                        ArrayP[(n)].Add(p3[n]);
-                        LastBitV[n] = TempV;
-                        MinV[n] = TempV;
-                        SegStartV[n] = TempV;
-                        BitMaxIndex[n] = dataCount + Offset - MemoryUsedNum;
-                        BitMinIndex[n] = BitMaxIndex[n];
-                        BitFlgIndex[n] = false;
+                        if (DispBitPara[CH_Num].FalgBitNum[n] != 0)
+                        {
+                            p3[n] = new PointF();
+                            TempV = ((NowV & DispBitPara[CH_Num].FalgBitNum[n]) == 0 ? 0 : 1);
+                            MaxV[n] = TempV;
+                            p3[n].X = BitEndX;
+                            p3[n].Y = TempV * DisplayBit_DrawStepY + DisplayBit_OffsetY[(n)];
+                            ArrayP[(n)].Add(p3[n]);
+                            p3[n].X = BitEndX;
+                            p3[n].Y = TempV * DisplayBit_DrawStepY + DisplayBit_OffsetY[(n)];
+                            ArrayP[(n)].Add(p3[n]);
+                            LastBitV[n] = TempV;
+                            MinV[n] = TempV;
+                            SegStartV[n] = TempV;
+                            BitMaxIndex[n] = dataCount + Offset - MemoryUsedNum;
+                            BitMinIndex[n] = BitMaxIndex[n];
+                            BitFlgIndex[n] = false;
+                        }
                     }
                     for (int i = StartIndex_temp; i < EndIndex; i++)
                     {
