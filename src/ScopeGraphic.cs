@@ -770,8 +770,8 @@ namespace SelviVan
                             p1.Y = (float)y1;
                             p2.X = (float)x2;
                             p2.Y = (float)y2;
-                            ArrayP.Add(p1);
-                            ArrayP.Add(p2);
+                            ArrayP.Add(StartmaxIndex < StartminIndex ? p1 : p2);
+                            ArrayP.Add(StartmaxIndex < StartminIndex ? p2 : p1);
                             //计算峰峰值
                             if (PeakPara[CH_Num].Max < now)
                             {
@@ -1815,8 +1815,8 @@ namespace SelviVan
                             p1.Y = (float)y1;
                             p2.X = (float)x2;
                             p2.Y = (float)y2;
-                            ArrayP.Add(p1);
-                            ArrayP.Add(p2);
+                            ArrayP.Add(StartmaxIndex < StartminIndex ? p1 : p2);
+                            ArrayP.Add(StartmaxIndex < StartminIndex ? p2 : p1);
                             if ((p1.Y < Y) && (p1.Y > y))
                             {
                                 ShowArrayP.Add(p1);
@@ -1840,10 +1840,8 @@ namespace SelviVan
                             }
                             now = arr[(((i + StartIndex) & DatCntRoundConst))-1 & DatCntRoundConst];
                             min = now;
-                            // The max and min indices here are ring-buffer positions, not window
-                            // positions. They are compared only with each other.
-                            StartmaxIndex = i + StartIndex - 1 & DatCntRoundConst;
-                            StartminIndex = i + StartIndex - 1 & DatCntRoundConst; 
+                            StartmaxIndex = i;
+                            StartminIndex = i;
                             smplCount_x1 += 1;
                             smplCount_psy = smplCount_x1;
                             smplCount_y2 = smplCount * smplCount_psy;
@@ -1852,12 +1850,12 @@ namespace SelviVan
                         if (now < smpKeep)
                         {
                             now = smpKeep;
-                            StartmaxIndex = i + StartIndex - 1 & DatCntRoundConst;
+                            StartmaxIndex = i;
                         }
                         if (min > smpKeep)
                         {
                             min = smpKeep;
-                            StartminIndex = i + StartIndex - 1 & DatCntRoundConst;
+                            StartminIndex = i;
                         }
                     }
                 }//采样
