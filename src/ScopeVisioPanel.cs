@@ -614,8 +614,8 @@ namespace SelviVan
 
                             RectangleF CursorPointRecf = new RectangleF(0, 0, CursorRecfSize.Width * 2, CursorRecfSize.Height * 2);
                             // At least 3 points are needed; the spacing below divides by (count -
-                            // 3) and assumes the points between the first and last are evenly
-                            // spaced.
+                            // 3), or takes half the span for exactly 3, and assumes the points
+                            // between the first and last are evenly spaced.
                             if (CursorPointLenth > 2)
                             {
                                 float CursorPointY;
@@ -637,6 +637,7 @@ namespace SelviVan
                                     // 1) = 6.
                                     float tempScal = (TempLinePointFList[CH_ChoosingNum][CursorPointLenth - 2].X - TempLinePointFList[CH_ChoosingNum][1].X) 
                                         / (CursorPointLenth - 3);
+                                    if (CursorPointLenth == 3) tempScal = (TempLinePointFList[CH_ChoosingNum][2].X - TempLinePointFList[CH_ChoosingNum][0].X) / 2;
                                     int ii = (int)Math.Round((XCursorTemp.Dn_P.X - TempLinePointFList[CH_ChoosingNum][1].X)/tempScal+1);
                                     ii = DataProcess.Limit(ii, 0, CursorPointLenth-1);
 
@@ -934,6 +935,8 @@ namespace SelviVan
         {
             CursorChosFlg_X[0] = ChosFlg[0];
             CursorChosFlg_X[1] = ChosFlg[1];
+            CursorMode_X[0] = Mode[0];
+            CursorMode_X[1] = Mode[1];
         }
         //横向光标需要单独取出来说
         private void Set_Y_CursorParam(int CurNum, float CurorMove)
