@@ -351,7 +351,7 @@ namespace SelviVan
         //主程序刷新函数
         public void RePaint(Object sender, PaintEventArgs e)
         {
-            string startstimesting = System.DateTime.Now.TimeOfDay.ToString();
+            string startstimesting = System.DateTime.Now.TimeOfDay.ToString(@"hh\:mm\:ss\.fffffff");
 
             // 画出背景图
 
@@ -699,14 +699,14 @@ namespace SelviVan
             }
 
             // Paint time comes from the time-of-day text: Substring(6, 10) takes the seconds field
-            // with its fraction. If the paint crosses a minute boundary, the difference comes out
-            // negative.
-            string endsstimesting = System.DateTime.Now.TimeOfDay.ToString();
+            // with its fraction. If the paint crosses a minute boundary, a minute is added back.
+            string endsstimesting = System.DateTime.Now.TimeOfDay.ToString(@"hh\:mm\:ss\.fffffff");
             string starsssss = startstimesting.Substring(6,10);
             string endgssss = endsstimesting.Substring(6, 10);
-            float starsssss2 = (float)Convert.ToDouble(starsssss);
-            float endgssss2 = (float)Convert.ToDouble(endgssss);
+            float starsssss2 = (float)Convert.ToDouble(starsssss, System.Globalization.CultureInfo.InvariantCulture);
+            float endgssss2 = (float)Convert.ToDouble(endgssss, System.Globalization.CultureInfo.InvariantCulture);
             RunTime = endgssss2 - starsssss2;
+            if (RunTime < 0) RunTime += 60;
         }
 
         /// <summary>
