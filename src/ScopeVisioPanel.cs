@@ -174,7 +174,6 @@ namespace SelviVan
             Testsc.CoordParaInit(Rec_zero, 60, 30, 40, 20, 0.5f); //init
             Testsc.ScopeDataInit(dataCountMax, 8, 10);
    
-            checkNum += Testsc.Test_CoordCheck(startPoint, originPoint, Slength_X, Slength_Y);
 
 
 
@@ -184,14 +183,14 @@ namespace SelviVan
             ZoomTest.ScopeDataInit(dataCountMax, 8, 1);
   
 
-            // Recomputes the main canvas geometry before it is read back below; startPoint and
-            // originPoint passed to Test_CoordCheck above are still zero at that point.
+            // Recomputes the main canvas geometry before it is read back below.
             Testsc.CoordParaUpdata(Width, Height, 0.5f); //update the parameter.
 
             startPoint = Testsc.Get_CanvasStarPoint(); //canvas point 
             originPoint = Testsc.Get_CoordOriginPoint(); //oridinate point
             Slength_X = Testsc.Get_Slength().X; //4 canvas
             Slength_Y = Testsc.Get_Slength().Y;
+            checkNum += Testsc.Test_CoordCheck(startPoint, originPoint, Slength_X, Slength_Y);
             Slength_Y_Half = Slength_Y / 2;
             dataCount = 1080000;//设定要显示的最大数据量，显示从数组中按一定顺序选取
             DispMaxNum = 10000;//设定要显示的峰峰值范围
